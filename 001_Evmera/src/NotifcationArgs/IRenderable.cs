@@ -1,0 +1,8 @@
+namespace Evmera.NotifcationArgs {
+	/// <summary>
+	/// Adds render state to the Id inherited from IIdentified.
+	/// </summary>
+	public interface IRenderable : IIdentified {
+		bool IsRendered { get; }
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using TMPro;
+
+public class PlaceARStartButtonTextChanger : MonoBehaviour
+{
+    public GameModeSelector GameMode;
+    public TextMeshProUGUI TextToChange;
+
+    private void OnEnable()
+    {
+        // A missing TutorialProgress key reads as 0, so the tutorial text is shown on first run.
+        bool TutorialProgress = PlayerPrefs.GetInt("TutorialProgress") == 0;
+
+        if (TutorialProgress)
+        {
+            TextToChange.text = "Start tutorial";
+        }
+        else
+        {
+            TextToChange.text = GameMode.CurrentConfirmText;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using NetSupport;
+using UnityEngine;
+
+
+public partial class VehicleCollision : MonoBehaviour
+{
+    [Serializable]
+    public partial struct CollisionDesc
+    {
+        public bool Matches( GameObject go )
+        {
+            // Shifts 1 by the object's layer (0 to 31) and tests that bit in the mask, so layer 8
+            // matches only when bit 8 of layers is set.
+            return !((1 << go.layer & (int)layers) == 0);
+        }
+    };
+}
