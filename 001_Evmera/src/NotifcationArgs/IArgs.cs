@@ -1,0 +1,7 @@
+namespace Evmera.NotifcationArgs {
+	/// <summary>
+	/// Arguments sent with an observer notification.
+	/// </summary>
+	internal interface IArgs {
+	}
+}
