@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class ActivationMerger : MonoBehaviour
 {
+    public GameObject Target;
+
     /// <summary>
     /// Holds the state the target should have. LateUpdate applies it every frame, so the last
     /// request in a frame wins.

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class ActivationProxy : MonoBehaviour
 {
+    public GameObject Target;
     public bool Enable = true;
     public bool Disable = true;
 

@@ -3,6 +3,14 @@ using UnityEngine.Events;
 
 public partial struct DebugLine
 {
+    public Vector3 startWorld;
+    public Vector3 endWorld;
+    public Color startColor;
+    public Color endColor;
+    public float startWidthPx;
+    public float endWidthPx;
+    public float duration;
+
     /// <summary>
     /// The int parameter is ignored; it exists so a struct can declare a constructor that sets the
     /// same defaults as the two-point form, since a parameterless one would not be called by

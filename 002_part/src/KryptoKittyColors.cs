@@ -9,6 +9,7 @@ public partial class KryptoKittyColors : MonoBehaviour
     public partial class KittyColorInformation
     {
         public string Name;
+        public Color Color;
         public KittyColorInformation()
         {
             this.Color = new Color(1, 1, 1, 1);

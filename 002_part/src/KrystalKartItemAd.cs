@@ -23,6 +23,11 @@ public partial class KrystalKartItemAd : MonoBehaviour
 
     public ObjectStateManager StateMan;
 
+    public GameObject AdObject;
+    public GameObject VehicleAndColorAdStore;
+    public GameObject TrackAdStore;
+    GameObject m_storeToGoTo;
+
     VehicleDesc m_currentVehicleDescAd;
     TrackDesc m_currentTrackDescAd;
     ColorPurchase.ColorPurchaseSettings m_currentColorAd;

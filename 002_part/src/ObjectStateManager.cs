@@ -6,6 +6,7 @@ public partial class ObjectStateManager : MonoBehaviour
     partial class State
     {
         public string name;
+        public GameObject obj;
         public float enterTime;
         public float leaveTime;
     }
@@ -14,6 +15,7 @@ public partial class ObjectStateManager : MonoBehaviour
     public UnityEngine.Events.UnityEvent OnStateChange;
 
     public bool OnlyRunAtStart;
+    public GameObject StartStateObject;
 
     /// <summary>
     /// A stack of visited states. The last entry is the current state, and GoBack pops back to the

@@ -7,6 +7,8 @@ public partial class SteeringSaver : MonoBehaviour {
     public Image JoystickImage;
     public Image CameraImage;
     public Image TouchImage;
+    public Color ButtonStartColor;
+    public Color ButtonPressColor;
 
     Image[] m_allImages;
 

@@ -5,6 +5,8 @@ public partial class SteeringUIEnabler : MonoBehaviour {
 
     public LocalPlayerProxy PlayerProxy;
     public VehicleDrive Drive;
+    public GameObject JoystickObject;
+    public GameObject DriveButtonObject;
 
     /// <summary>
     /// The profile's saved mode wins over the Drive component's mode. Touch, or no source at all,

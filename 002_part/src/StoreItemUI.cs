@@ -17,5 +17,6 @@ public class StoreItemUI : MonoBehaviour {
     public RectTransform SpeedStats;
     public RectTransform GripStats;
     public RectTransform ControlStats;
+    public GameObject VehicleStatsObject;
 
 }

@@ -5,6 +5,7 @@ public partial class TimeoutTransition : MonoBehaviour {
     public float TimeoutDuration;
     public ObjectStateManager StateManClock;
     public ObjectStateManager StateMan;
+    public GameObject TargetStateObject;
 
     /// <summary>
     /// With no separate clock, the timeout counts time spent in StateMan's own current state.

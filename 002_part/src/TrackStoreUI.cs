@@ -84,6 +84,13 @@ public class TrackStoreUI : InGameStoreUI {
     }
 
     /// <summary>
+    /// Receives the iOS iCloud answer that SelectTrack asked for, then goes on with the purchase.
+    /// </summary>
+    public void Callback(string result) {
+        ProcessClick();
+    }
+
+    /// <summary>
     /// Needs SelectTrack to have run first. Equal funds are enough: 500 currency against a cost of
     /// 500 opens the confirmation.
     /// </summary>

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class TutorialScene : MonoBehaviour {
 
+    public GameObject DisableDuringMainscene;
+    public GameObject PlayerVehicle;
+
     TutorialProxyInMainScene m_proxy;
 
     void Awake() {

@@ -1,5 +1,4 @@
 using System;
-using NetSupport;
 using UnityEngine;
 
 
@@ -8,6 +7,8 @@ public partial class VehicleCollision : MonoBehaviour
     [Serializable]
     public partial struct CollisionDesc
     {
+        public LayerMask layers;
+
         public bool Matches( GameObject go )
         {
             // Shifts 1 by the object's layer (0 to 31) and tests that bit in the mask, so layer 8
