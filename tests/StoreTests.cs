@@ -12,6 +12,16 @@ public class StoreTests : EngineTest
             .Select(r => r.NameText.text + (r.BuyButton.gameObject.activeSelf ? " " + r.BuyText.text : " owned")).ToArray();
     }
 
+    static VehicleStoreUI MakeVehicleStore(GameObject parent)
+    {
+        GameObject storeObject = Make("VehicleStore", parent, false);
+        VehicleStoreUI store = storeObject.AddComponent<VehicleStoreUI>();
+        store.BuyConfirmation = Make("BuyConfirmation", storeObject);
+        store.ConfirmationText = Make("Text", store.BuyConfirmation).AddComponent<TextMeshProUGUI>();
+        store.NotAffordableObject = Make("NotAffordable", storeObject);
+        return store;
+    }
+
     [Fact]
     public void TrackStoreListsSellsAndRecordsTracks()
     {
@@ -114,11 +124,8 @@ public class StoreTests : EngineTest
     {
         MenuScene scene = MenuScene.Build();
         PackResourceManager packs = scene.PlayerProxy.PackResManager;
-        GameObject vehicleStore = Make("VehicleStore", scene.States.gameObject, false);
-        VehicleStoreUI vehicles = vehicleStore.AddComponent<VehicleStoreUI>();
-        vehicles.BuyConfirmation = Make("BuyConfirmation", vehicleStore);
-        vehicles.ConfirmationText = Make("Text", vehicles.BuyConfirmation).AddComponent<TextMeshProUGUI>();
-        vehicles.NotAffordableObject = Make("NotAffordable", vehicleStore);
+        VehicleStoreUI vehicles = MakeVehicleStore(scene.States.gameObject);
+        GameObject vehicleStore = vehicles.gameObject;
 
         GameObject adRoot = Make("Ad", active: false);
         KrystalKartItemAd ad = adRoot.AddComponent<KrystalKartItemAd>();
@@ -174,18 +181,22 @@ public class StoreTests : EngineTest
         ad.GoToStore();
         Assert.True(ad.PurchaseColors.IsColorOwned(red));
         Assert.Equal(0, scene.Profile.Currency);
+
+        PlayerPrefs.SetString(packs.GetTrackDescByName("Canyon").ID, "");
+        ad.CanDisplayAd();
+        ad.TryDisplayAd();
+        Assert.Equal("Canyon Run", ad.ProductText.text);
+        ad.GoToStore();
+        Assert.True(scene.TrackStore.activeSelf);
+        Assert.True(scene.Store.NotAffordableObject.activeSelf);
     }
 
     [Fact]
     public void VehicleStoreSelectsOwnedAndSellsUnownedVehicles()
     {
         PlayerProfile profile = MakePlayer().LocalPlayerProfile;
-        GameObject storeObject = Make("VehicleStore", active: false);
-        VehicleStoreUI store = storeObject.AddComponent<VehicleStoreUI>();
-        store.BuyConfirmation = Make("BuyConfirmation", storeObject);
-        store.ConfirmationText = Make("Text", store.BuyConfirmation).AddComponent<TextMeshProUGUI>();
-        store.NotAffordableObject = Make("NotAffordable", storeObject);
-        storeObject.SetActive(true);
+        VehicleStoreUI store = MakeVehicleStore(null);
+        store.gameObject.SetActive(true);
         VehicleDesc racer = store.PlayerProxy.PackResManager.Vehicles.Single(v => v.Name == "Racer");
 
         profile.Currency = 1000;

@@ -24,10 +24,7 @@ namespace UnityEngine.Networking
 
 namespace UnityEngine.Networking.Match
 {
-    public class MatchInfo
-    {
-        public string name;
-    }
+    public class MatchInfo { }
 
     public class MatchInfoSnapshot
     {
@@ -57,7 +54,7 @@ namespace UnityEngine.Networking.Match
             {
                 MatchInfoSnapshot snapshot = new MatchInfoSnapshot { name = matchName, currentSize = 1, maxSize = (int)matchSize };
                 s_matches.Add(new ListedMatch { snapshot = snapshot, domain = requestDomain, advertised = matchAdvertise, isPrivate = matchPassword != "" });
-                return new MatchInfo { name = matchName };
+                return new MatchInfo();
             }));
         }
 

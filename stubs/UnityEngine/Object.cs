@@ -58,7 +58,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in GameObject.s_objects.ToArray())
             {
-                T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
+                T found = go.activeInHierarchy ? go.m_components.OfType<T>().FirstOrDefault(c => !(c is Behaviour b) || b.enabled) : null;
                 if (found != null) return found;
             }
             return null;
@@ -242,7 +242,7 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        public Transform parent { get { return m_parent; } set { SetParent(value); } }
+        public Transform parent { get { return m_parent; } }
         public int childCount { get { return m_children.Count; } }
 
         public Vector3 position
