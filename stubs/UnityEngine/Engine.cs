@@ -33,7 +33,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
 
     public static class Application
     {
@@ -123,15 +123,13 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
     public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
     }
 
     // Scene loads advance once a frame; completed fires when progress reaches 1.
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         readonly Action m_apply;
 

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Additive }
 
     public struct Scene
     {
