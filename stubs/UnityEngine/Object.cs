@@ -39,19 +39,18 @@ namespace UnityEngine
 
         internal virtual void DestroyNow() { m_destroyed = true; }
 
-        // Copies a game object (or a component's game object) with its children and components;
-        // references that pointed inside the original point at the copy.
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        // Copies a game object with its children and components; references that pointed inside
+        // the original point at the copy.
+        public static GameObject Instantiate(GameObject original, Transform parent)
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject copy = source.CloneTree(map);
+            GameObject copy = original.CloneTree(map);
             foreach (KeyValuePair<Object, Object> pair in map)
             {
                 if (pair.Key is Component) Serialization.Copy(pair.Key, pair.Value, map);
             }
             copy.transform.SetParent(parent);
-            return (T)map[original];
+            return copy;
         }
 
         public static T FindObjectOfType<T>() where T : Object
