@@ -1,4 +1,7 @@
+using System.Linq;
 using Assets.SimpleAndroidNotifications;
+using SA.iOS.Foundation;
+using SA.iOS.UserNotifications;
 using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
@@ -54,9 +57,16 @@ public class NotificationTests : EngineTest
     }
 
     [Fact]
-    public void IOSRemindersAreRecordedOnlyWhenTheCenterAcceptsThem()
+    public void IOSRemindersGoToTheIOSCenterAtTheirDueTimeAndAreRecordedOnlyWhenAccepted()
     {
+        EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer);
         NotificationHandler handler = Launch();
+        Assert.Empty(NotificationManager.Scheduled);
+        NotificationHandler.NotificationSettings tomorrow = handler.Notifications[1];
+        ISN_NSDateComponents due = ISN_UNUserNotificationCenter.Requests.Single(r => r.Identifier == Tomorrow).Trigger.DateComponents;
+        Assert.Equal(new[] { tomorrow.CallBackDay, tomorrow.CallBackHour, tomorrow.CallBackMinute }, new[] { due.Day, due.Hour, due.Minute });
+        Assert.Equal("Scheduled", PlayerPrefs.GetString(Tomorrow));
+
         handler.CreateNotificationIOS(new NotificationHandler.NotificationSettings { ID = "" }, false);
         Assert.Equal(1, Logged("Notification Request Failed."));
         Assert.Equal("", PlayerPrefs.GetString(""));

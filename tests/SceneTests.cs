@@ -152,6 +152,15 @@ public class SceneTests : EngineTest
         Assert.True(SceneManager.GetSceneByName("Glacier").isLoaded);
         Assert.Equal("Glacier Loop", tracks.TrackName);
 
+        tracks.UnloadTrack();
+        Assert.False(tracks.IsTrackLoaded);
+        tracks.LoadTrack(canyon.ID, null);
+        tracks.LoadTrack(player.PackResManager.GetTrackDescByName("Desert").ID, null);
+        Run(4);
+        Assert.False(SceneManager.GetSceneByName("Canyon").isLoaded);
+        Assert.True(SceneManager.GetSceneByName("Desert").isLoaded);
+        Assert.Equal("Desert Dash", tracks.TrackName);
+
         tracks.LoadTrack("no-such-guid", null);
         Assert.Equal(1, Logged("Track guid no-such-guid has no desc!"));
     }

@@ -170,7 +170,10 @@ public class StoreTests : EngineTest
         Assert.True(vehicles.NotAffordableObject.activeSelf);
         ad.GoToStore();
         Assert.False(vehicles.NotAffordableObject.activeSelf);
+        ad.CanDisplayAd();
+        ad.TryDisplayAd();
 
+        // The vehicle ad just shown is never clicked: the colour ad after it opens its own item.
         PlayerPrefs.SetString(packs.GetVehicleIDByName("Monster"), "Owned");
         PlayerPrefs.SetString("Red", "");
         scene.Profile.Currency = 50;

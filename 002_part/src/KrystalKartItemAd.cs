@@ -73,6 +73,10 @@ public partial class KrystalKartItemAd : MonoBehaviour
         // it stays hidden from Awake.
         if (UnownedVehicles.Count > 0 || UnownedTracks.Count > 0 || UnownedColors.Count > 0)
         {
+            // The new ad replaces one that may not have been clicked, so its item is forgotten.
+            m_currentVehicleDescAd = null;
+            m_currentTrackDescAd = null;
+            m_currentColorAd = null;
             RandomPickItemAd();
             AdObject.SetActive(true);
         }

@@ -69,9 +69,12 @@ public class NotificationHandler : MonoBehaviour
                 Debug.Log("[NotificationHandler] notification has been delivered: " + notification.ID);
             }
             //Notification is NEW 
+            else if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                CreateNotificationIOS(notification, true);
+            }
             else
             {
-                // New entries always go through the Android path here, whatever the platform.
                 CreateNotificationAndroid(notification,true);
             }
         }
@@ -126,11 +129,13 @@ public class NotificationHandler : MonoBehaviour
         }
 
         //Create time trigger
+        // Day, Hour and Minute are a delay, but a calendar trigger matches a date: it gets the due date.
+        DateTime dueDate = GetCallbackDate(notificationSetting);
         ISN_UNCalendarNotificationTrigger trigger = new ISN_UNCalendarNotificationTrigger(new ISN_NSDateComponents()
         {
-            Day = notificationSetting.Day,
-            Hour = notificationSetting.Hour,
-            Minute = notificationSetting.Minute
+            Day = dueDate.Day,
+            Hour = dueDate.Hour,
+            Minute = dueDate.Minute
         },
         notificationSetting.Repeat);
 

@@ -60,7 +60,8 @@ public class TrackManager : MonoBehaviour {
 
     /// <summary>
     /// Unloads the current track first, then starts the new one. A null or empty guid only unloads.
-    /// The callback fires once, with state Loaded, when the scene finishes loading.
+    /// The callback fires once, with state Loaded, when the scene finishes loading, unless the track
+    /// was unloaded or replaced before that.
     /// </summary>
     public void LoadTrack(string guid, StateChangeHandler callback) {
         UnloadTrack();
@@ -82,14 +83,15 @@ public class TrackManager : MonoBehaviour {
     }
 
     public void UnloadTrack() {
-        // Only the newest entry is unloaded. It is skipped if already unloading or if its scene is
-        // not loaded yet, and then it stays in the list.
+        // Only the newest entry is unloaded. It is skipped if already unloading; if its scene is
+        // not loaded yet, it is unloaded as soon as its load completes.
         if (m_tracks.Count > 0) {
             Track trackUnloading = m_tracks[0];
 
             if(trackUnloading.state == TrackState.UnloadingScene) {
                 return;
             }
+            trackUnloading.state = TrackState.UnloadingScene;
 
             Scene scene = SceneManager.GetSceneByName(trackUnloading.desc.SceneName);
             if (!scene.isLoaded) {
@@ -198,6 +200,15 @@ public class TrackManager : MonoBehaviour {
         // Add track completed delegate
         track.async.completed += (AsyncOperation async) => {
             Debug.Log("[TrackManager] Completed loading track " + track.desc.SceneName + "!");
+            // Unloaded while it was loading: it goes now, and its callback is not called.
+            if (track.state == TrackState.UnloadingScene) {
+                track.async = SceneManager.UnloadSceneAsync(track.desc.SceneName);
+                track.async.completed += (AsyncOperation unloaded) => {
+                    track.state = TrackState.Unloaded;
+                    m_tracks.Remove(track);
+                };
+                return;
+            }
             track.SetLoaded();
 
             // Invoke callback

@@ -74,6 +74,8 @@ namespace SA.iOS.UserNotifications
     {
         internal static readonly List<ISN_UNNotificationRequest> s_requests = new List<ISN_UNNotificationRequest>();
 
+        public static IReadOnlyList<ISN_UNNotificationRequest> Requests { get { return s_requests; } }
+
         public static void AddNotificationRequest(ISN_UNNotificationRequest request, Action<Result> callback)
         {
             if (string.IsNullOrEmpty(request.Identifier))
