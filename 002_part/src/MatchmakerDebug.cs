@@ -178,12 +178,11 @@ public class MatchmakerDebug : MonoBehaviour
                         // Match names built by CreateMatch end with "UTC:" and a timestamp, which
                         // is parsed to show the match's age in seconds.
                         int index = minfo.name.IndexOf("UTC:");
-                        if (index != -1)
+                        DateTime dt;
+                        // A timestamp it cannot read, such as another client's in its own locale,
+                        // shows no age.
+                        if (index != -1 && ParseUTC(minfo.name.Substring(index + 4), out dt))
                         {
-                            string utc = minfo.name.Substring(index + 4);
-                            // DateTime.Parse throws on text it cannot read, so a foreign name
-                            // containing "UTC:" would interrupt drawing.
-                            DateTime dt = ParseUTC(utc);
                             DateTime now = DateTime.UtcNow;
                             TimeSpan span = now - dt;
                             double elapsed = span.TotalSeconds;
@@ -209,17 +208,16 @@ public class MatchmakerDebug : MonoBehaviour
         {
             var dt = DateTime.UtcNow;
             // UtcNow is already in UTC; the default ToString output must stay readable by
-            // DateTime.Parse in ParseUTC.
+            // DateTime.TryParse in ParseUTC.
             var utcnow = dt.ToUniversalTime();
             string s = utcnow.ToString();
             return s;
         }
     }
 
-    DateTime ParseUTC(string utc)
+    bool ParseUTC(string utc, out DateTime dt)
     {
-        DateTime dt = System.DateTime.Parse(utc);
-        return dt;
+        return System.DateTime.TryParse(utc, out dt);
     }
 
 

@@ -131,7 +131,10 @@ public partial class ObjectStateManager : MonoBehaviour
     }
     void PopState()
     {
-        m_stateHistory.RemoveAt(m_stateHistory.Count - 1);
+        if (m_stateHistory.Count > 0)
+        {
+            m_stateHistory.RemoveAt(m_stateHistory.Count - 1);
+        }
         NotifyStateChange(BuildStatePath());
     }
 
@@ -245,7 +248,7 @@ public partial class ObjectStateManager : MonoBehaviour
         {
 
             // With pop, the state just left is replaced in the history, so GoBack skips over it.
-            if (pop)
+            if (pop && CurState != null)
             {
                 Debug.Log("[OSM] Popping " + CurState.name + " at time " + CurState.leaveTime.ToString("0.00"));
                 PopState();

@@ -27,10 +27,8 @@ public class OnlineRankingTracker : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if(RankText)
+        if(RankText && PlayerProxy)
         {
-            // PlayerProxy is not checked for null here, so this throws when no LocalPlayerProxy
-            // was found in OnEnable.
             var playerRank = PlayerProxy.LocalPlayerProfile.Rank;
             if (DebugEnabled)
             {

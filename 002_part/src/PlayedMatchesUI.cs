@@ -14,6 +14,10 @@ public class PlayedMatchesUI : MonoBehaviour
         {
             PlayerProxy = FindObjectOfType<LocalPlayerProxy>();
         }
+        if (!PlayerProxy)
+        {
+            return;
+        }
 
         // Values are read only once per enable, so changes made while the object is shown are not
         // displayed.

@@ -24,6 +24,10 @@ public class PlayerLevelTracker : MonoBehaviour
 
     void Update()
     {
+        if (!PlayerProxy)
+        {
+            return;
+        }
         int playerLevel = PlayerProxy.LocalPlayerProfile.Level;
         float playerExp = PlayerProxy.LocalPlayerProfile.Exp;
         float expBetweenLevels = PlayerProxy.LocalPlayerProfile.ExpBetweenLevels;
