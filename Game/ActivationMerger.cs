@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ActivationMerger : MonoBehaviour
+public class ActivationMerger : MonoBehaviour
 {
     public GameObject Target;
 

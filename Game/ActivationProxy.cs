@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ActivationProxy : MonoBehaviour
+public class ActivationProxy : MonoBehaviour
 {
     public GameObject Target;
     public bool Enable = true;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-public partial struct DebugLine
+public struct DebugLine
 {
     public Vector3 startWorld;
     public Vector3 endWorld;

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class KryptoKittyColors : MonoBehaviour
+public class KryptoKittyColors : MonoBehaviour
 {
     [System.Serializable]
-    public partial class KittyColorInformation
+    public class KittyColorInformation
     {
         public string Name;
         public Color Color;

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using System.Collections.Generic;
 
-public partial class KrystalKartItemAd : MonoBehaviour
+public class KrystalKartItemAd : MonoBehaviour
 {
     public static KrystalKartItemAd Instance;
 

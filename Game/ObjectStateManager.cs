@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class ObjectStateManager : MonoBehaviour
+public class ObjectStateManager : MonoBehaviour
 {
-    partial class State
+    class State
     {
         public string name;
         public GameObject obj;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class SteeringSaver : MonoBehaviour {
+public class SteeringSaver : MonoBehaviour {
 
     public LocalPlayerProxy PlayerProxy;
     public Image JoystickImage;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class SteeringUIEnabler : MonoBehaviour {
+public class SteeringUIEnabler : MonoBehaviour {
 
     public LocalPlayerProxy PlayerProxy;
     public VehicleDrive Drive;

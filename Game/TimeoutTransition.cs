@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class TimeoutTransition : MonoBehaviour {
+public class TimeoutTransition : MonoBehaviour {
 
     public float TimeoutDuration;
     public ObjectStateManager StateManClock;

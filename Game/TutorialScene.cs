@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class TutorialScene : MonoBehaviour {
+public class TutorialScene : MonoBehaviour {
 
     public GameObject DisableDuringMainscene;
     public GameObject PlayerVehicle;

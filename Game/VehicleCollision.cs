@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 
 
-public partial class VehicleCollision : MonoBehaviour
+public class VehicleCollision : MonoBehaviour
 {
     [Serializable]
-    public partial struct CollisionDesc
+    public struct CollisionDesc
     {
         public LayerMask layers;
 
