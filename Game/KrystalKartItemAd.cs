@@ -125,7 +125,7 @@ public class KrystalKartItemAd : MonoBehaviour
         m_currentVehicleDescAd = UnownedVehicles[rnd];
         AdImage.sprite = m_currentVehicleDescAd.Thumbnail;
         AdImage.color = Color.white;
-        ProductText.text = m_currentVehicleDescAd.Name.ToString();
+        ProductText.text = m_currentVehicleDescAd.Name;
         GoofyAdText.text = "Check out this vehicle!";
 
         m_storeToGoTo = VehicleAndColorAdStore;
@@ -140,7 +140,7 @@ public class KrystalKartItemAd : MonoBehaviour
         m_currentTrackDescAd = UnownedTracks[rnd];
         AdImage.sprite = m_currentTrackDescAd.Thumbnail;
         AdImage.color = Color.white;
-        ProductText.text = m_currentTrackDescAd.DisplayName.ToString();
+        ProductText.text = m_currentTrackDescAd.DisplayName;
         GoofyAdText.text = "Check out this track!";
 
         m_storeToGoTo = TrackAdStore;
@@ -155,7 +155,7 @@ public class KrystalKartItemAd : MonoBehaviour
         // The colour ad reuses the swatch's own sprite and tint from its Image component.
         AdImage.sprite = m_currentColorAd.ColorObject.GetComponent<Image>().sprite;
         AdImage.color = m_currentColorAd.ColorObject.GetComponent<Image>().color;
-        ProductText.text = m_currentColorAd.ColorID.ToString();
+        ProductText.text = m_currentColorAd.ColorID;
         GoofyAdText.text = "Check out this paint job for your vehicle!";
 
         m_storeToGoTo = VehicleAndColorAdStore;
