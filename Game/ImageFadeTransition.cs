@@ -46,8 +46,7 @@ public class ImageFadeTransition : MonoBehaviour {
     /// </summary>
     float GetPhaseFrac(float phaseDuration) {
         float elapsedTime = Time.time - m_phaseStartTime;
-        float frac = elapsedTime / phaseDuration;
-        return frac;
+        return elapsedTime / phaseDuration;
     }
 
     void UpdateFadeIn() {

@@ -51,8 +51,7 @@ public class KrystalKartItemAd : MonoBehaviour
             return;
         }
 
-        int number = PlayerProxy.LocalPlayerProfile.MatchesPlayed;
-        if (number == 0)
+        if (PlayerProxy.LocalPlayerProfile.MatchesPlayed == 0)
         {
             return;
         }

@@ -183,9 +183,7 @@ public class MatchmakerDebug : MonoBehaviour
                         // shows no age.
                         if (index != -1 && ParseUTC(minfo.name.Substring(index + 4), out dt))
                         {
-                            DateTime now = DateTime.UtcNow;
-                            TimeSpan span = now - dt;
-                            double elapsed = span.TotalSeconds;
+                            double elapsed = (DateTime.UtcNow - dt).TotalSeconds;
 
                             elapsedText = "  (" + elapsed.ToString("0.0") + ")";
                         }
@@ -206,12 +204,8 @@ public class MatchmakerDebug : MonoBehaviour
     {
         get
         {
-            var dt = DateTime.UtcNow;
-            // UtcNow is already in UTC; the default ToString output must stay readable by
-            // DateTime.TryParse in ParseUTC.
-            var utcnow = dt.ToUniversalTime();
-            string s = utcnow.ToString();
-            return s;
+            // The default ToString output must stay readable by DateTime.TryParse in ParseUTC.
+            return DateTime.UtcNow.ToString();
         }
     }
 

@@ -34,9 +34,7 @@ public class ObjectStateManager : MonoBehaviour
         //Dedactivate all children (not just states). 
         for (int i = 0; i < transform.childCount; i++)
         {
-            Transform child = transform.GetChild(i);
-            GameObject go = child.gameObject;
-            go.SetActive(false);
+            transform.GetChild(i).gameObject.SetActive(false);
         }
     }
 
@@ -86,8 +84,7 @@ public class ObjectStateManager : MonoBehaviour
             if (transform.parent == null) return null;
             // GetComponentInParent is called from the parent transform, so the search never finds
             // this manager itself.
-            ObjectStateManager parent = transform.parent.GetComponentInParent<ObjectStateManager>();
-            return parent;
+            return transform.parent.GetComponentInParent<ObjectStateManager>();
         }
     }
 
@@ -115,8 +112,7 @@ public class ObjectStateManager : MonoBehaviour
         string statePath = CurStateName;
         ObjectStateManager parent = Parent;
         // Builds a dotted path from the outermost manager inward, for example "Main.Garage".
-        string parentStatePath = parent != null ? parent.BuildStatePath() + "." + statePath : statePath;
-        return parentStatePath;
+        return parent != null ? parent.BuildStatePath() + "." + statePath : statePath;
     }
 
     // maintain state history
@@ -271,14 +267,13 @@ public class ObjectStateManager : MonoBehaviour
         {
             return null;
         }
-        State state = new State
+        return new State
         {
             obj = stateObject,
             name = stateName,
             enterTime = Time.time,
             leaveTime = -1
         };
-        return state;
     }
 
     public void GotoStateObject(GameObject stateObject)
