@@ -9,9 +9,9 @@ public class PlaceARStartButtonTextChanger : MonoBehaviour
     private void OnEnable()
     {
         // A missing TutorialProgress key reads as 0, so the tutorial text is shown on first run.
-        bool TutorialProgress = PlayerPrefs.GetInt("TutorialProgress") == 0;
+        bool isTutorialEnabled = PlayerPrefs.GetInt("TutorialProgress") == 0;
 
-        if (TutorialProgress)
+        if (isTutorialEnabled)
         {
             TextToChange.text = "Start tutorial";
         }
